@@ -104,7 +104,7 @@ namespace _3Camera.Tests {
 
 				Environment.SetEnvironmentVariable("WSIM_LOCATION", "9999999 N35:41:22 E139:45:30");
 				app.Shoot(Press("撮影"));
-				Assert.Equal("at 9999999", Comment(Exif(app.Photos.Where(n => n.EndsWith("_loc.jpg")).Select(n => Path.Combine(app.Pictures, n)).Single())));
+				Assert.Equal("at 9999999", Comment(Exif(app.Photo("_loc.jpg"))));
 			}
 		}
 
