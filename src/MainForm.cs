@@ -610,6 +610,11 @@ namespace _3Camera {
 				items.Add((byte)0);
 				items.Add((byte)0);
 				items.Add((byte)0);
+				// The next-IFD offset of zero that ends the GPS IFD.
+				items.Add((byte)0);
+				items.Add((byte)0);
+				items.Add((byte)0);
+				items.Add((byte)0);
 				buff = BitConverter.GetBytes(items.Count - 8);
 				foreach (byte b in buff) {
 					items[bkBit8] = b;
@@ -770,6 +775,11 @@ namespace _3Camera {
 				items.Add((byte)0);
 				items.Add((byte)0);
 			}
+			// The next-IFD offset of zero that ends the Exif IFD.
+			items.Add((byte)0);
+			items.Add((byte)0);
+			items.Add((byte)0);
+			items.Add((byte)0);
 			buff = BitConverter.GetBytes(items.Count - 8);
 			foreach (byte b in buff) {
 				items[bkBit5] = b;

@@ -121,7 +121,8 @@ namespace _3Camera.Tests {
 
 		/// <summary>
 		/// The tags of the Exif APP1 segment that must follow SOI: IFD0, Exif IFD and GPS IFD in one
-		/// map; text as string, rationals as double[], other types as their bytes.
+		/// map, each IFD ended by a next-IFD offset of zero; text as string, rationals as double[],
+		/// other types as their bytes.
 		/// </summary>
 		public static Dictionary<int, object> Exif(string path) {
 			byte[] b = File.ReadAllBytes(path);
@@ -133,6 +134,7 @@ namespace _3Camera.Tests {
 			Dictionary<int, object> tags = new Dictionary<int, object>();
 			Action<int> ifd = null;
 			ifd = at => {
+				Assert.Equal(0, u32(at + 2 + 12 * u16(at)));
 				for (int i = 0; i < u16(at); i++) {
 					int e = at + 2 + 12 * i, tag = u16(e), type = u16(e + 2), count = (int)u32(e + 4);
 					int size = count * (type == 5 ? 8 : type == 4 ? 4 : type == 3 ? 2 : 1);
