@@ -882,32 +882,33 @@ namespace _3Camera {
 		}
 
 		/// <summary>
-		/// Serial events arrive on another thread, so the data is passed to getMess through Invoke
-		/// on the UI thread.
+		/// Serial events arrive on another thread, so the data is read from the port that raised
+		/// the event and passed to getMess through BeginInvoke on the UI thread, which may be
+		/// closing that port meanwhile.
 		/// </summary>
 		private void sr_ErrorReceived(object sender, SerialErrorReceivedEventArgs e) {
 			msgDataDelegate d = new msgDataDelegate(this.getMess);
-			string ds = sr.ReadExisting();
-			this.Invoke(d, new object[] { ds });
+			string ds = ((SerialPort)sender).ReadExisting();
+			this.BeginInvoke(d, new object[] { ds });
 		}
 
 		private void sr_DataReceived(object sender, SerialDataReceivedEventArgs e) {
 			msgDataDelegate d = new msgDataDelegate(this.getMess);
-			string ds = sr.ReadExisting();
-			this.Invoke(d, new object[] { ds });
+			string ds = ((SerialPort)sender).ReadExisting();
+			this.BeginInvoke(d, new object[] { ds });
 		}
 
 		/// <summary>
 		/// Expects the reply to at@lbc? split on line breaks: the echoed command first, then the
 		/// postal code at index 2 and latitude and longitude at indices 3 and 4. Anything else
-		/// re-sends the query.
+		/// re-sends the query. A reply that arrives after the port was released is ignored.
 		/// </summary>
 		private void getMess(string datas) {
 			StringBuilder strb = new StringBuilder(datas);
 			string datasa = strb.ToString();
 			Application.DoEvents();
 			string[] firstSp = datasa.Replace("\r\n", "\r").Split('\r');
-			if (timngCnt == 2) {
+			if (timngCnt == 2 && sr != null) {
 				if (firstSp.Length > 4 && firstSp[0].Equals("at@lbc?")) {
 					pIdo = firstSp[3];
 					pKeido = firstSp[4];
