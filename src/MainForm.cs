@@ -1014,12 +1014,12 @@ namespace _3Camera {
 
 			string connstr = "Data Source = " + datasource;
 			SqlCeConnection conn = new SqlCeConnection(connstr);
-			conn.Open();
 			SqlCeCommand comm = new SqlCeCommand("SELECT [address] FROM zip WHERE [zipcode] = @zip", conn);
 			comm.Parameters.Add("@zip", SqlDbType.NVarChar).Value = zipcode;
 			SqlCeDataReader datareader = null;
 			string retVal = string.Empty;
 			try {
+				conn.Open();
 				datareader = comm.ExecuteReader();
 				datareader.Read();
 				retVal = (string)datareader["address"];

@@ -105,6 +105,17 @@ namespace _3Camera.Tests {
 				Environment.SetEnvironmentVariable("WSIM_LOCATION", "9999999 N35:41:22 E139:45:30");
 				app.Shoot(Press("撮影"));
 				Assert.Equal("at 9999999", Comment(Exif(app.Photo("_loc.jpg"))));
+				File.Delete(app.Photo("_loc.jpg"));
+
+				Environment.SetEnvironmentVariable("WSIM_LOCATION", Chiyoda);
+				string zip = Path.Combine(ExeDir, "zip.sdf");
+				File.Move(zip, zip + ".away");
+				try {
+					app.Shoot(Press("撮影"));
+				} finally {
+					File.Move(zip + ".away", zip);
+				}
+				Assert.Equal("at 1000001", Comment(Exif(app.Photo("_loc.jpg"))));
 			}
 		}
 
