@@ -55,7 +55,7 @@ namespace _3Camera
             // settingButton
             // 
             this.settingButton.Text = "設定画面";
-            this.settingButton.Click += new System.EventHandler(this.menuItem4_Click);
+            this.settingButton.Click += new System.EventHandler(this.settingButton_Click);
             // 
             // menuItem3
             // 
@@ -68,7 +68,7 @@ namespace _3Camera
             // 
             this.writeButton.Enabled = false;
             this.writeButton.Text = "書込";
-            this.writeButton.Click += new System.EventHandler(this.menuItem6_Click);
+            this.writeButton.Click += new System.EventHandler(this.writeButton_Click);
             // 
             // menuItem5
             // 
@@ -77,7 +77,7 @@ namespace _3Camera
             // endButton
             // 
             this.endButton.Text = "終了";
-            this.endButton.Click += new System.EventHandler(this.menuItem2_Click);
+            this.endButton.Click += new System.EventHandler(this.endButton_Click);
             // 
             // CameraButton
             // 
@@ -88,7 +88,7 @@ namespace _3Camera
             this.CameraButton.TabIndex = 0;
             this.CameraButton.Text = "撮影";
             this.CameraButton.LostFocus += new System.EventHandler(this.CameraButton_LostFocus);
-            this.CameraButton.Click += new System.EventHandler(this.button1_Click);
+            this.CameraButton.Click += new System.EventHandler(this.CameraButton_Click);
             this.CameraButton.GotFocus += new System.EventHandler(this.CameraButton_GotFocus);
             // 
             // msgLabel
@@ -100,7 +100,7 @@ namespace _3Camera
             // 
             // errCheckTimer
             // 
-            this.errCheckTimer.Tick += new System.EventHandler(this.timer2_Tick);
+            this.errCheckTimer.Tick += new System.EventHandler(this.errCheckTimer_Tick);
             // 
             // infoLabel
             // 

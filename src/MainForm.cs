@@ -30,7 +30,7 @@ namespace _3Camera {
 			InitializeComponent();
 		}
 
-		private void button1_Click(object sender, EventArgs e) {
+		private void CameraButton_Click(object sender, EventArgs e) {
 			this.CameraButton.Enabled = false;
 			this.settingButton.Enabled = false;
 			this.endButton.Enabled = false;
@@ -295,7 +295,7 @@ namespace _3Camera {
 				// In auto mode the capture dialog opens again right after saving, by calling this
 				// handler recursively.
 				if (aset.AutoCameraMode) {
-					button1_Click(sender, e);
+					CameraButton_Click(sender, e);
 				} else {
 					this.CameraButton.Focus();
 				}
@@ -925,7 +925,7 @@ namespace _3Camera {
 						clFlg = true;
 						timngCnt = 3;
 						// at@lbc2 follows a good fix; timngCnt 3 and 4 both end the waiting loop
-						// in button1_Click.
+						// in CameraButton_Click.
 						sr.WriteLine("at@lbc2");
 						while (sr.CtsHolding) {
 							Application.DoEvents();
@@ -998,14 +998,14 @@ namespace _3Camera {
             strb.Append("http://samplelab.example \r\n");
             infoLabel.Text = strb.ToString();
         }
-        private void timer2_Tick(object sender, EventArgs e) {
+        private void errCheckTimer_Tick(object sender, EventArgs e) {
 			errFlg = true;
 		}
 
 		private void MainForm_Activated(object sender, EventArgs e) {
 			if (ckFlg) {
 				ckFlg = false;
-				button1_Click(CameraButton, e);
+				CameraButton_Click(CameraButton, e);
 			}
 		}
 
@@ -1048,7 +1048,7 @@ namespace _3Camera {
 		private void menuItem1_Click(object sender, EventArgs e) {
         }
 
-		private void menuItem2_Click(object sender, EventArgs e) {
+		private void endButton_Click(object sender, EventArgs e) {
 			this.Close();
 		}
 
@@ -1056,7 +1056,7 @@ namespace _3Camera {
 		/// Reads the same Exif settings file as AddExif, recreating it with defaults on failure,
 		/// before opening the settings form.
 		/// </summary>
-		private void menuItem4_Click(object sender, EventArgs e) {
+		private void settingButton_Click(object sender, EventArgs e) {
 			Setting sf = new Setting();
 			sf.aset = this.aset;
 			string xmlPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName) + @"\Z3LocationPhoto.xml";
@@ -1086,7 +1086,7 @@ namespace _3Camera {
 			sf.ShowDialog();
 		}
 
-		private void menuItem6_Click(object sender, EventArgs e) {
+		private void writeButton_Click(object sender, EventArgs e) {
 
 		}
 	}
