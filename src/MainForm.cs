@@ -313,7 +313,7 @@ namespace _3Camera {
 		/// is items.Count - 8, i.e. an offset counted from the start of the TIFF header, since
 		/// items begins with the 2 length bytes and the 6-byte "Exif\0\0" header.
 		/// </summary>
-		private void AddExif(FileStream fs2, bool locget, string GPSLatitudeRef, string GPSLongitudeRef, string path, string comment, DateTime satsuDate, int pWidth, int pHeight) {
+		private void AddExif(FileStream fs2, bool locget, string latitude, string longitude, string path, string comment, DateTime satsuDate, int pWidth, int pHeight) {
 			// Exif field values come from Z3LocationPhoto.xml; if it is missing or unreadable it
 			// is recreated with the defaults and those are used.
 			string xmlPath = path+@"Z3LocationPhoto.xml";
@@ -444,7 +444,7 @@ namespace _3Camera {
 			items.Add((byte)0);
 			items.Add((byte)0);
 			items.Add((byte)0);
-			int LocDicSize = 0;
+			int bkBitGps = 0;
 			if (locget) {
 				items.Add((byte)37);
 				items.Add((byte)136);
@@ -454,7 +454,7 @@ namespace _3Camera {
 				items.Add((byte)0);
 				items.Add((byte)0);
 				items.Add((byte)0);
-				LocDicSize = items.Count;
+				bkBitGps = items.Count;
 				items.Add((byte)0);
 				items.Add((byte)0);
 				items.Add((byte)0);
@@ -527,13 +527,13 @@ namespace _3Camera {
 				items.Add(b);
 			}
 			items.Add((byte)0);
-			// The GPS IFD is only written when locget is true, and LocDicSize then holds the slot
-			// index of the GPS pointer, not a size.
+			// The GPS IFD is only written when locget is true, and bkBitGps then holds the slot
+			// index of the GPS pointer.
 			if (locget) {
 				buff = BitConverter.GetBytes(items.Count - 8);
 				foreach (byte b in buff) {
-					items[LocDicSize] = b;
-					LocDicSize++;
+					items[bkBitGps] = b;
+					bkBitGps++;
 				}
 				items.Add((byte)6);
 				items.Add((byte)0);
@@ -559,7 +559,7 @@ namespace _3Camera {
 				items.Add((byte)0);
 				// Only the first character of each position string is stored as the reference
 				// letter; the rest is parsed as degrees, minutes and seconds below.
-				items.Add((byte)GPSLatitudeRef[0]);
+				items.Add((byte)latitude[0]);
 				items.Add((byte)0);
 				items.Add((byte)0);
 				items.Add((byte)0);
@@ -584,7 +584,7 @@ namespace _3Camera {
 				items.Add((byte)0);
 				items.Add((byte)0);
 				items.Add((byte)0);
-				items.Add((byte)GPSLongitudeRef[0]);
+				items.Add((byte)longitude[0]);
 				items.Add((byte)0);
 				items.Add((byte)0);
 				items.Add((byte)0);
@@ -627,7 +627,7 @@ namespace _3Camera {
 				// Input looks like a letter followed by "d:m:s". Seconds are stored as a rational
 				// over 1000, so "N35:41:22" becomes 35/1, 41/1, 22000/1000. int.Parse throws on
 				// non-numeric parts, which aborts the whole file in the caller.
-				string[] ido1 = GPSLatitudeRef.Substring(1).Split(':');
+				string[] ido1 = latitude.Substring(1).Split(':');
 				if (ido1.Length != 3) {
 					throw new Exception("位置情報取得に失敗しました");
 				}
@@ -664,7 +664,7 @@ namespace _3Camera {
 					items[bkBit9] = b;
 					bkBit9++;
 				}
-				string[] ido2 = GPSLongitudeRef.Substring(1).Split(':');
+				string[] ido2 = longitude.Substring(1).Split(':');
 				if (ido2.Length != 3) {
 					throw new Exception("位置情報取得に失敗しました");
 				}
