@@ -201,8 +201,7 @@ namespace _3Camera {
 						// right-aligning the text near the bottom edge.
 						int byteCount = stringCode.GetByteCount(prtName);
 						satsuName = satsuName + "tmp.jpg";
-						Graphics grap;
-						grap = Graphics.FromImage(tmpBitmap);
+						Graphics grap = Graphics.FromImage(tmpBitmap);
 						// Drawn twice, black then white shifted one pixel up and left, to give a
 						// shadow that stays readable on light and dark backgrounds.
 						using (Font prtFont = new Font(FontFamily.GenericMonospace, aset.FSize, FontStyle.Italic))
@@ -908,10 +907,8 @@ namespace _3Camera {
 		/// re-sends the query. A reply that arrives after the port was released is ignored.
 		/// </summary>
 		private void getMess(string datas) {
-			StringBuilder strb = new StringBuilder(datas);
-			string datasa = strb.ToString();
 			Application.DoEvents();
-			string[] firstSp = datasa.Replace("\r\n", "\r").Split('\r');
+			string[] firstSp = datas.Replace("\r\n", "\r").Split('\r');
 			if (timngCnt == 2 && sr != null) {
 				if (firstSp.Length > 4 && firstSp[0].Equals("at@lbc?")) {
 					pIdo = firstSp[3];
