@@ -21,7 +21,7 @@ namespace _3Camera {
 		public event SerialErrorReceivedEventHandler ErrorReceived;
 
 		public string PortName { get; set; }
-		public int BaudRate { get; set; }
+		public int BaudRate { get; set; } = 9600;
 		public Parity Parity { get; set; }
 		public int DataBits { get; set; }
 		public StopBits StopBits { get; set; }
@@ -69,7 +69,10 @@ namespace _3Camera {
 				received.Append(answer);
 				unread++;
 			}
+			// The answer arrives as fast as the line carries it, ten bits a character.
+			int lineMilliseconds = answer.Length * 10 * 1000 / BaudRate;
 			ThreadPool.QueueUserWorkItem(delegate {
+				Thread.Sleep(lineMilliseconds);
 				lock (sync) {
 					if (!open || DataReceived == null) {
 						unread--;
