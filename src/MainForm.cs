@@ -201,15 +201,14 @@ namespace _3Camera {
 						// right-aligning the text near the bottom edge.
 						int byteCount = stringCode.GetByteCount(prtName);
 						satsuName = satsuName + "tmp.jpg";
-						Graphics grap = Graphics.FromImage(tmpBitmap);
 						// Drawn twice, black then white shifted one pixel up and left, to give a
 						// shadow that stays readable on light and dark backgrounds.
+						using (Graphics grap = Graphics.FromImage(tmpBitmap))
 						using (Font prtFont = new Font(FontFamily.GenericMonospace, aset.FSize, FontStyle.Italic))
 						using (SolidBrush blackBrush = new SolidBrush(Color.Black), whiteBrush = new SolidBrush(Color.White)) {
 							grap.DrawString(prtName, prtFont, blackBrush, tmpBitmap.Width-(int)(aset.FSize*1.6*byteCount)-10, tmpBitmap.Height-(int)(aset.FSize*1.61+7));
 							grap.DrawString(prtName, prtFont, whiteBrush, tmpBitmap.Width - (int)(aset.FSize * 1.6 * byteCount) - 11, tmpBitmap.Height - (int)(aset.FSize * 1.61 + 8));
 						}
-						grap.Dispose();
 						tmpBitmap.Save(satsuName, System.Drawing.Imaging.ImageFormat.Jpeg);
 					}
 				}
